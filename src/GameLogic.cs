@@ -35,7 +35,7 @@ public class GameLogic : MonoBehaviour
         matrix = GameObject.Find("MainCanvas").GetComponent<MatrixGenerate>();
         levelGeneration = GameObject.Find("MainCanvas").GetComponent<LevelGeneration>();
         min_x = 0; min_y = 0; max_x = 6; max_y = 6;
-        allPlayers = PlayersList.instance.playersList;
+        allPlayers = PlayersList.Instance.playersList;
         currentPlayer = GameObject.Find(allPlayers[0]);
 
         // Player object names look like "blue_player"; the part before the underscore picks the

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The stars on StarFinishPopup.
+/// </summary>
+public class StarBoard : MonoBehaviour
+{
+}
