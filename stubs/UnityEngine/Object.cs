@@ -211,6 +211,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta;
-        public Rect rect => new Rect { width = sizeDelta.x, height = sizeDelta.y };
+        public Rect rect => new Rect { width = sizeDelta.x };
     }
 }
