@@ -55,7 +55,8 @@ while ((line = Console.ReadLine()) != null)
             Console.WriteLine("record popup: " + scene.recordPopup.titleLabel.text + ", score " + scene.recordPopup.currentScoreText.text + ", best " + scene.recordPopup.highScoreText.text);
             break;
         case "stars":
-            scene.starPopup.Configure(int.Parse(arg) > 0, int.Parse(arg));
+            int stars = int.Parse(arg);
+            scene.starPopup.Configure(stars > 0, stars);
             scene.starPopup.panel.OpenPanel(true);
             Console.WriteLine("star popup: " + scene.starPopup.titleLabel.text + ", bonuses " + string.Join(", ", scene.starPopup.GetComponent<BonusList>().bonuses.Select(b => b.GetComponent<Image>().sprite.name)));
             break;

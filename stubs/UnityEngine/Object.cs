@@ -49,7 +49,7 @@ namespace UnityEngine
         {
             this.name = name;
             transform = (Transform)Attach(new RectTransform());
-            transform.parent = null;
+            Transform.roots.Add(transform);
         }
 
         public GameObject gameObject => this;
