@@ -64,14 +64,14 @@ public class InstCards : MonoBehaviour
 
     private void ShuffleCards()
     {
-        // Moves the head to a random position once per element; each Next bound is Count-1 because
-        // the element has already been removed.
+        // Moves the head to a random position once per element; after the removal, Count + 1
+        // positions are open, the list end included.
         System.Random rand = new System.Random();
         for (int i = 0; i < list.Count; i++)
         {
             GameObject temp = list[0];
             list.RemoveAt(0);
-            list.Insert(rand.Next(list.Count), temp);
+            list.Insert(rand.Next(list.Count + 1), temp);
         }
     }
 

@@ -153,7 +153,7 @@ public class LevelGeneration : MonoBehaviour
         {
             GameObject temp = allTiles[0];
             allTiles.RemoveAt(0);
-            allTiles.Insert(rand.Next(allTiles.Count), temp);
+            allTiles.Insert(rand.Next(allTiles.Count + 1), temp);
         }
     }
 

@@ -195,11 +195,12 @@ public class SoundPanel : MonoBehaviour
 
     public void OnOpenSoundPanel()
     {
-        // The sliders are set after the switches, so the final values are the real volumes
-        // whatever the switch handlers applied.
+        // The volumes are read before the switches, whose handlers may change them; the sliders
+        // are set last, so the final values are the real volumes.
+        float sound = NTSound.volume, music = NTMusic.volume;
         soundToggle.isOn = (NTSound.volume != 0f);
-        soundSlider.value = NTSound.volume;
+        soundSlider.value = sound;
         musicToggle.isOn = (NTMusic.volume != 0f);
-        musicSlider.value = NTMusic.volume;
+        musicSlider.value = music;
     }
 }

@@ -36,6 +36,14 @@ public class PopupTests
         Assert.True(sound.soundToggle.isOn);
         Assert.Equal(0.3f, NTSound.volume);
         Assert.Equal(0.3f, sound.soundSlider.value);
+
+        // Opening with the toggle off keeps a volume set elsewhere.
+        sound.soundToggle.isOn = false;
+        NTSound.volume = 0.8f;
+        sound.panel.OpenPanel(true);
+        Assert.True(sound.soundToggle.isOn);
+        Assert.Equal(0.8f, NTSound.volume);
+        Assert.Equal(0.8f, sound.soundSlider.value);
     }
 
     [Fact]
