@@ -198,9 +198,9 @@ public class SoundPanel : MonoBehaviour
         // The volumes are read before the switches, whose handlers may change them; the sliders
         // are set last, so the final values are the real volumes.
         float sound = NTSound.volume, music = NTMusic.volume;
-        soundToggle.isOn = (NTSound.volume != 0f);
+        soundToggle.isOn = (sound != 0f);
         soundSlider.value = sound;
-        musicToggle.isOn = (NTMusic.volume != 0f);
+        musicToggle.isOn = (music != 0f);
         musicSlider.value = music;
     }
 }
