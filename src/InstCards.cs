@@ -17,8 +17,8 @@ public class InstCards : MonoBehaviour
     private int empty_count = 0;
     private int cards_count = 0;
 
-    int empty_count_in_arrow = 0;
-    int cards_count_in_arrow = 0;
+    int empty_count_in_list = 0;
+    int cards_count_in_list = 0;
 
     void Start()
     {
@@ -27,10 +27,10 @@ public class InstCards : MonoBehaviour
     public void Inst()
     {
         levelGeneration = GameObject.Find("MainCanvas").GetComponent<LevelGeneration>();
-        Olol();
+        CreateCards();
     }
 
-    void Olol()
+    void CreateCards()
     {
         // Count is allTiles.Count - 5: 50 tiles minus the spare tile gives 49 cells, minus the 4
         // corner starts leaves 45 slots.
@@ -127,11 +127,11 @@ public class InstCards : MonoBehaviour
         {
             if (list[j].name == "empty")
             {
-                empty_count_in_arrow++;
+                empty_count_in_list++;
             }
             else
             {
-                cards_count_in_arrow++;
+                cards_count_in_list++;
             }
         }
     }
