@@ -10,7 +10,7 @@ using UnityEngine.EventSystems;
 public class GameLogic : MonoBehaviour
 {
     public List<string> allPlayers;
-    public GameObject currentPlayer; public int CurrrentPlayerIndex;
+    public GameObject currentPlayer; public int CurrentPlayerIndex;
     public GameObject currentCell; public List<GameObject> adjacentCells;
     public List<string> adjacentPoints;
     private int min_x; private int max_x;
@@ -195,17 +195,17 @@ public class GameLogic : MonoBehaviour
 
 
 
-        CurrrentPlayerIndex++;
-        Debug.Log(CurrrentPlayerIndex);
+        CurrentPlayerIndex++;
+        Debug.Log(CurrentPlayerIndex);
         Debug.Log(allPlayers.Count);
         // Wraps after the last player, so with 3 players the order runs 0,1,2,0.
-        if (CurrrentPlayerIndex == allPlayers.Count)
+        if (CurrentPlayerIndex == allPlayers.Count)
         {
             Debug.Log("К нулевому индексу");
-            CurrrentPlayerIndex = 0;
+            CurrentPlayerIndex = 0;
         }
 
-        currentPlayer = GameObject.Find(allPlayers[CurrrentPlayerIndex]);
+        currentPlayer = GameObject.Find(allPlayers[CurrentPlayerIndex]);
         SetColor();
         SetCurrentCell();
         waitingMove = false;
