@@ -39,7 +39,7 @@ public class InstCards : MonoBehaviour
             GameObject b = Instantiate(
                 pref,
                 new Vector3(0, 0, -1),
-                Quaternion.identity) as GameObject;
+                Quaternion.identity);
             list.Add(b);
             // The first allPlayerCards.Count slots carry real treasures; the rest are invisible
             // "empty" placeholders so every cell receives one object.

@@ -194,7 +194,7 @@ public class LevelGeneration : MonoBehaviour
         GameObject ob = Instantiate(
             cell,
             new Vector3(0, 0, 0),
-            Quaternion.identity) as GameObject;
+            Quaternion.identity);
         ob.transform.parent = gameObject.GetComponent<RectTransform>().Find("tiles");
         ob.GetComponent<RectTransform>().sizeDelta = new Vector2(GridSize, GridSize);
         ob.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
@@ -205,7 +205,7 @@ public class LevelGeneration : MonoBehaviour
 
         if (!IsStart(x, y))
         {
-            tile = (GameObject)Instantiate(allTiles[i],
+            tile = Instantiate(allTiles[i],
                 new Vector3(0, 0, -1),
                 Quaternion.identity);
             tile.GetComponent<BoxCollider2D>().size = new Vector2(GridSize, GridSize);
@@ -218,14 +218,14 @@ public class LevelGeneration : MonoBehaviour
             // goes unused.
             if (x == 0 && y == 0)
             {
-                tile = (GameObject)Instantiate(portals[0],
+                tile = Instantiate(portals[0],
                     new Vector3(0, 0, -1),
                     Quaternion.identity);
                 // Fixed rotations turn each portal's opening toward the board interior.
                 tile.transform.rotation = Quaternion.Euler(0f, 0f, 270f);
                 tile.GetComponent<Image>().sprite = Resources.Load<Sprite>("Art/maze/blue_portal_open");
 
-                GameObject u = (GameObject)Instantiate(
+                GameObject u = Instantiate(
                 player,
                 new Vector3(0, 0, -3),
                 Quaternion.identity);
@@ -237,7 +237,7 @@ public class LevelGeneration : MonoBehaviour
             }
             if (x == 0 && y == 6)
             {
-                tile = (GameObject)Instantiate(portals[2],
+                tile = Instantiate(portals[2],
                 new Vector3(0, 0, -1),
                 Quaternion.identity);
                 tile.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
@@ -246,7 +246,7 @@ public class LevelGeneration : MonoBehaviour
                 if (PlayersList.Instance.playersList.Contains("green_player"))
                 {
                     tile.GetComponent<Image>().sprite = Resources.Load<Sprite>("Art/maze/green_portal_open");
-                    GameObject u = (GameObject)Instantiate(
+                    GameObject u = Instantiate(
                     player,
                     new Vector3(0, 0, -3),
                     Quaternion.identity);
@@ -260,12 +260,12 @@ public class LevelGeneration : MonoBehaviour
             }
             if (x == 6 && y == 0)
             {
-                tile = (GameObject)Instantiate(portals[1],
+                tile = Instantiate(portals[1],
                     new Vector3(0, 0, -1),
                     Quaternion.identity);
                 tile.transform.rotation = Quaternion.Euler(0f, 0f, 180f);
                 tile.GetComponent<Image>().sprite = Resources.Load<Sprite>("Art/maze/red_portal_open");
-                GameObject u = (GameObject)Instantiate(
+                GameObject u = Instantiate(
                 player,
                 new Vector3(0, 0, -3),
                 Quaternion.identity);
@@ -278,14 +278,14 @@ public class LevelGeneration : MonoBehaviour
             }
             if (x == 6 && y == 6)
             {
-                tile = (GameObject)Instantiate(portals[3],
+                tile = Instantiate(portals[3],
                 new Vector3(0, 0, -1),
                 Quaternion.identity);
                 tile.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
                 if (PlayersList.Instance.playersList.Contains("yellow_player"))
                 {
                     tile.GetComponent<Image>().sprite = Resources.Load<Sprite>("Art/maze/yellow_portal_open");
-                    GameObject u = (GameObject)Instantiate(
+                    GameObject u = Instantiate(
                     player,
                     new Vector3(0, 0, -3),
                     Quaternion.identity);
