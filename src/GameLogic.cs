@@ -62,7 +62,7 @@ public class GameLogic : MonoBehaviour
             Debug.Log("FOUND BONUS");
             // The progress marker index is the card count before removal, so with 5 cards left
             // "progress_5" is switched off, then the count drops to 4.
-            GameObject.Find(s[0] + "_card").gameObject.transform.Find("progress_"+ GameObject.Find(s[0] + "_card").transform.Find("playerCards").GetComponent<MixCards>().list.Count).transform.Find("progress_on").gameObject.SetActive(false);
+            GameObject.Find(s[0] + "_card").transform.Find("progress_"+ GameObject.Find(s[0] + "_card").transform.Find("playerCards").GetComponent<MixCards>().list.Count).transform.Find("progress_on").gameObject.SetActive(false);
             Destroy(maze.Find(currentBonus.name).gameObject);
             Destroy(currentBonus);
             // Removal must follow Destroy(currentBonus) and the marker update, since both read
@@ -101,9 +101,7 @@ public class GameLogic : MonoBehaviour
             case "yellow_player":
                 index = 3; break;
         }
-        GameObject[] places;
-        places = GameObject.FindGameObjectsWithTag("place");
-        foreach (GameObject place in places)
+        foreach (GameObject place in GameObject.FindGameObjectsWithTag("place"))
         {
             //поменять местами картинку на спрайт игрока
             place.GetComponent<Image>().sprite = levelGeneration.place[index];
@@ -129,35 +127,27 @@ public class GameLogic : MonoBehaviour
             && matrix.GlobalArray[x - 1, y] == 1
             && matrix.GlobalArray[x - 2, y] == 1)
         {
-            GameObject c;
-            c = GameObject.Find("point_" + (cur_x - 1) + "_" + cur_y).transform.Find("maze").gameObject;
-            adjacentCells.Add(c);
+            adjacentCells.Add(GameObject.Find("point_" + (cur_x - 1) + "_" + cur_y).transform.Find("maze").gameObject);
         }
 
         if (cur_y != max_y
            && matrix.GlobalArray[x, y + 1] == 1
            && matrix.GlobalArray[x, y + 2] == 1)
         {
-            GameObject c;
-            c = GameObject.Find("point_" + cur_x + "_" + (cur_y + 1)).transform.Find("maze").gameObject;
-            adjacentCells.Add(c);
+            adjacentCells.Add(GameObject.Find("point_" + cur_x + "_" + (cur_y + 1)).transform.Find("maze").gameObject);
 
         }
         if (cur_y != min_y
            && matrix.GlobalArray[x, y - 1] == 1
            && matrix.GlobalArray[x, y - 2] == 1)
         {
-            GameObject c;
-            c = GameObject.Find("point_" + cur_x + "_" + (cur_y - 1)).transform.Find("maze").gameObject;
-            adjacentCells.Add(c);
+            adjacentCells.Add(GameObject.Find("point_" + cur_x + "_" + (cur_y - 1)).transform.Find("maze").gameObject);
         }
         if (cur_x != max_x
            && matrix.GlobalArray[x + 1, y] == 1
            && matrix.GlobalArray[x + 2, y] == 1)
         {
-            GameObject c;
-            c = GameObject.Find("point_" + (cur_x + 1) + "_" + cur_y).transform.Find("maze").gameObject;
-            adjacentCells.Add(c);
+            adjacentCells.Add(GameObject.Find("point_" + (cur_x + 1) + "_" + cur_y).transform.Find("maze").gameObject);
         }
         foreach (GameObject cell in adjacentCells)
         {
@@ -173,7 +163,7 @@ public class GameLogic : MonoBehaviour
     /// </summary>
     public void SetCurrentCell()
     {
-        currentCell = currentPlayer.transform.parent.transform.parent.gameObject;
+        currentCell = currentPlayer.transform.parent.parent.gameObject;
         // Drawing the cell last keeps the token above neighbouring tiles in the UI.
         currentCell.GetComponent<RectTransform>().SetAsLastSibling();
 
