@@ -51,7 +51,7 @@ public class MatrixGenerate : MonoBehaviour
         {
             for (int k = 0; k < 3; k++)
             {
-                str = str + " " + array[j, k] + "";
+                str = str + " " + array[j, k];
             }
             str = str + "\n";
         }
@@ -73,11 +73,11 @@ public class MatrixGenerate : MonoBehaviour
             {
                 if (j % 3 == 0 && j != 0)
                 {
-                    s = s + "     " + GlobalArray[i, j] + "";
+                    s = s + "     " + GlobalArray[i, j];
                 }
                 else
                 {
-                    s = s + " " + GlobalArray[i, j] + "";
+                    s = s + " " + GlobalArray[i, j];
                 }
             }
             s = s + "\n";
